@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -20,12 +21,17 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Runs frames until the condition holds or the time is up; tells whether it holds.
+    /// Runs frames until the condition holds or the time is up; tells whether it holds. Frames
+    /// run at once, or at the pace of the clock where the condition waits on the outside world.
     /// </summary>
-    public static bool RunUntil(Func<bool> condition, float seconds)
+    public static bool RunUntil(Func<bool> condition, float seconds, bool clockPace = false)
     {
         for (float time = 0; time < seconds && !condition(); time += FrameTime)
+        {
+            if (clockPace)
+                Thread.Sleep(TimeSpan.FromSeconds(FrameTime));
             Engine.Frame(FrameTime);
+        }
         return condition();
     }
 

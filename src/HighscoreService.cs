@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
+using System.Net.Http;
+using System.Net.Http.Json;
 using UnityEngine;
 
 public class HighscoreService
@@ -29,13 +31,53 @@ public class HighscoreService
         duid = SystemInfo.deviceUniqueIdentifier;
     }
     
-    public void DownloadScoresAsync() {}
+    /// <summary>
+    /// Fetches the table, best score first, and raises DownloadScoresComplete with it, or with
+    /// null when it could not be had. The frame is not held up.
+    /// </summary>
+    public async void DownloadScoresAsync()
+    {
+        List<ScoreItem> scores;
+        try
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                scores = await client.GetFromJsonAsync<List<ScoreItem>>(url + "?key=" + Uri.EscapeDataString(key));
+            }
+        }
+        catch (Exception)
+        {
+            scores = null;
+        }
+        if (DownloadScoresComplete != null)
+            DownloadScoresComplete(scores);
+    }
 
-    public void UpdateScoreAsync(string nick, int score)
+    /// <summary>
+    /// Sends the score and raises UpdateScoreComplete with whether the server took it. The frame
+    /// is not held up.
+    /// </summary>
+    public async void UpdateScoreAsync(string nick, int score)
     {
         ScoreItem userInfo = new ScoreItem();
         userInfo.nick = nick;
         userInfo.score = score;
         userInfo.duid = duid;
+
+        bool taken;
+        try
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                HttpResponseMessage response = await client.PostAsJsonAsync(url + "?key=" + Uri.EscapeDataString(key), userInfo);
+                taken = response.IsSuccessStatusCode;
+            }
+        }
+        catch (Exception)
+        {
+            taken = false;
+        }
+        if (UpdateScoreComplete != null)
+            UpdateScoreComplete(taken);
     }
 }

@@ -10,6 +10,8 @@ using Xunit;
 /// </summary>
 static class Play
 {
+    static readonly HighscoreServer server = new HighscoreServer(new HighscoreService().key);
+
     /// <summary>
     /// The game at its splash screen. stored, when given, changes the player's file first.
     /// </summary>
@@ -25,6 +27,7 @@ static class Play
             data.Save();
         }
         Scenes.Start();
+        GameController.Instance.HighscoreService.url = server.Url;
         return GameController.Instance;
     }
 
