@@ -31,6 +31,7 @@ public class BlackScreen : MonoBehaviour
     /// </summary>
     public void RestoreDefaults()
     {
+        CurrentState = BlackScreenState.Static;
         sprite.alpha = 0f;
         sprite.depth = DefaultDepth;
         currentSpeed = DefaultSpeed;

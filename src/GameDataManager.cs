@@ -109,10 +109,6 @@ public class GameDataManager
         levelData.Music = "JNGL";
         LevelDataList.Add(levelData);levelDataList.Add(levelData);
         
-        // The list is replaced here, so chapter 900 holds only level 902, while the flat list
-        // holds both 901 and 902.
-        levelDataList = new List<LevelData>();
-        
         levelData = new LevelData(902, 80, 50, 15);
         levelData.Music = "JNGL";
         LevelDataList.Add(levelData);levelDataList.Add(levelData);

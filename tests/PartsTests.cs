@@ -21,6 +21,12 @@ public class PartsTests
         blackScreen.FadeOutTo(null);
         Scenes.Run(0.5f);
         Assert.Equal(0f, sprite.alpha);
+
+        blackScreen.FadeInTo(null, 0f);
+        Scenes.Run(0.2f);
+        GameController.Instance.SwitchScene("MainMenu", false);
+        Scenes.Run(0.5f);
+        Assert.Equal(0f, sprite.alpha);
     }
 
     [Fact]
@@ -31,7 +37,7 @@ public class PartsTests
         Assert.Equal(new[] { 1, 2, 900 }, data.ChapterDataList.Select(chapter => chapter.ID));
         Assert.Equal(8, data.ChapterDataList[0].LevelDataList.Count);
         Assert.Equal(9, data.ChapterDataList[1].LevelDataList.Count);
-        Assert.Equal(902, data.ChapterDataList[2].LevelDataList.Single().ID);
+        Assert.Equal(new[] { 901, 902 }, data.ChapterDataList[2].LevelDataList.Select(level => level.ID));
         Assert.Equal(19, data.LevelDataList.Count);
     }
 
