@@ -136,7 +136,7 @@ public class GameDataManager
         {
             // A MaxPoints of 0 gives an infinite or NaN percentage: infinity ranks Gold and NaN
             // ranks Unranked.
-            float percentage = (float)userData.Points/(float)userData.MaxPoints * 100.0f;
+            float percentage = (float)userData.Points/userData.MaxPoints * 100.0f;
 
             if (percentage >= levelData.MinGold)
                 return RankingBall.Gold;

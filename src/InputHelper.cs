@@ -65,7 +65,7 @@ public class InputHelper
                                 SwipeType = Vector2.up * Mathf.Sign(direction.y);
                             }
 
-                            OTDebug.Message(string.Empty + SwipeType);
+                            OTDebug.Message(SwipeType.ToString());
                         }
                         break;
                 }
